@@ -37,7 +37,7 @@ public class SkateParkControll : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		Vector2 point = Camera.main.ScreenToViewportPoint (Input.mousePosition);
+		Vector2 point = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 		bool Hit = Nikon.GetComponent<SpriteRenderer> ().bounds.Contains (point);
 		if (Hit && Time.timeScale == 1) {
 			if (Input.GetMouseButtonDown (0)) {
