@@ -95,13 +95,9 @@ namespace UnityEngine
         {
             component.gameObject = this;
             components.Add(component);
-            if (component is MonoBehaviour script)
+            if (component is MonoBehaviour script && inScene)
             {
-                script.started = false;
-                if (inScene)
-                {
-                    PlayerLoop.behaviours.Add(script);
-                }
+                PlayerLoop.behaviours.Add(script);
             }
             return component;
         }
