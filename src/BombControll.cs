@@ -101,7 +101,7 @@ public class BombControll : MonoBehaviour
         bool Touch = Red.GetComponent<SpriteRenderer>().bounds.Contains(MousePoint);
         if (Touch && Time.timeScale == 1)
         {
-            if (Input.GetMouseButtonDown(0) && Count == 1)
+            if (Input.GetMouseButtonDown(0) && Count == 1 && !IsInvoking("OnRedHole"))
             {
 
                 PliersAudio.clip = Pliers;
@@ -124,7 +124,7 @@ public class BombControll : MonoBehaviour
         bool Touch2 = Blue.GetComponent<SpriteRenderer>().bounds.Contains(MousePoint);
         if (Touch2 && Time.timeScale == 1)
         {
-            if (Input.GetMouseButtonDown(0) && Count == 2)
+            if (Input.GetMouseButtonDown(0) && Count == 2 && !IsInvoking("OnBlueHole"))
             {
                 PliersAudio.clip = Pliers;
                 PliersAudio.Play();
@@ -146,7 +146,7 @@ public class BombControll : MonoBehaviour
         bool Touch3 = Green.GetComponent<SpriteRenderer>().bounds.Contains(MousePoint);
         if (Touch3 && Time.timeScale == 1)
         {
-            if (Input.GetMouseButtonDown(0) && Count == 3)
+            if (Input.GetMouseButtonDown(0) && Count == 3 && !IsInvoking("OnGreenHole"))
             {
                 PliersAudio.clip = Pliers;
                 PliersAudio.Play();

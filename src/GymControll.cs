@@ -164,7 +164,7 @@ public class GymControll : MonoBehaviour
             Timer -= Time.deltaTime;
         }
 
-        if (Timer < 0.5f)
+        if (Timer < 0.5f && current == 1)
         {
             StartCoroutine("DelayGym");
         }
@@ -185,7 +185,10 @@ public class GymControll : MonoBehaviour
                 Man.SetActive(false);
                 ManFall.SetActive(true);
                 ManDrink.SetActive(false);
-                StartCoroutine("Finish");
+                if (Time.timeScale == 1)
+                {
+                    StartCoroutine("Finish");
+                }
                 break;
         }
     }

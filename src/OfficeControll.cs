@@ -65,7 +65,7 @@ public class OfficeControll : MonoBehaviour
     {
         Vector2 MyMouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         bool InsideInput = InputGO.GetComponent<SpriteRenderer>().bounds.Contains(MyMouse);
-        if(InsideInput == true && Time.timeScale == 1)
+        if(InsideInput == true && Time.timeScale == 1 && Off.activeInHierarchy == true)
         {
             if(Input.GetMouseButtonDown(0) && test == true)
             {

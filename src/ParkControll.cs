@@ -73,7 +73,7 @@ public class ParkControll : MonoBehaviour
 
             // AddCount is delayed, so count is still 1 when the next if runs in this frame;
             // incrementing at once would make that check see 2 and lose on a correct tap.
-            if (Input.GetMouseButtonDown(0) && count == 1)
+            if (Input.GetMouseButtonDown(0) && count == 1 && !IsInvoking("AddCount"))
             {
                 H1.SetActive(false);
                 H2.SetActive(true);
@@ -95,7 +95,7 @@ public class ParkControll : MonoBehaviour
         bool overlaps3 = Spot3.GetComponent<SpriteRenderer>().bounds.Contains(touchPos);
         if (overlaps3 && Time.timeScale == 1 && !finish)
         {
-            if (Input.GetMouseButtonDown(0) && count == 2)
+            if (Input.GetMouseButtonDown(0) && count == 2 && !IsInvoking("AddCount"))
             {
                 H2.SetActive(false);
                 H3.SetActive(true);
@@ -116,7 +116,7 @@ public class ParkControll : MonoBehaviour
         if (overlaps4 && Time.timeScale == 1 && !finish)
         {
 
-            if (Input.GetMouseButtonDown(0) && count == 3)
+            if (Input.GetMouseButtonDown(0) && count == 3 && !IsInvoking("AddCount"))
             {
                 H3.SetActive(false);
                 H4.SetActive(true);
@@ -136,7 +136,7 @@ public class ParkControll : MonoBehaviour
         bool overlaps5 = Spot5.GetComponent<SpriteRenderer>().bounds.Contains(touchPos);
         if (overlaps5 && Time.timeScale == 1 && !finish)
         {
-            if (Input.GetMouseButtonDown(0) && count == 4)
+            if (Input.GetMouseButtonDown(0) && count == 4 && !IsInvoking("AddCount"))
             {
                 H4.SetActive(false);
                 H5.SetActive(true);

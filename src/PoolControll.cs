@@ -139,7 +139,7 @@ public class PoolControll : MonoBehaviour
                 break;
         }
 
-        if(FatHero.activeInHierarchy == true)
+        if(FatHero.activeInHierarchy == true && Time.timeScale == 1)
         {
             if (FatAnim.GetCurrentAnimatorStateInfo(0).IsName("Win"))
             {
@@ -147,7 +147,7 @@ public class PoolControll : MonoBehaviour
             }
         }
        
-        if(SlimHero.activeInHierarchy == true)
+        if(SlimHero.activeInHierarchy == true && Time.timeScale == 1)
         {
             if (SlimAnim.GetCurrentAnimatorStateInfo(0).IsName("Lose"))
             {

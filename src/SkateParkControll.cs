@@ -42,9 +42,9 @@ public class SkateParkControll : MonoBehaviour
 		if (Hit && Time.timeScale == 1) {
 			if (Input.GetMouseButtonDown (0)) {
 				if (canuse == false) {
-					canuse = true;
 					if (intrigger == true) {
 						if (ManAnim.GetCurrentAnimatorStateInfo (0).IsName ("Man")) {
+							canuse = true;
 							CameraSource.clip = CameraClip;
 							CameraSource.Play ();
 							StartCoroutine ("True");
@@ -53,6 +53,7 @@ public class SkateParkControll : MonoBehaviour
 					}
 					if (intrigger == false && ManAnim.GetCurrentAnimatorStateInfo (0).IsName ("Man") || 
 					    intrigger == true && ManAnim.GetCurrentAnimatorStateInfo (0).IsName ("Lose")) {
+						canuse = true;
 						CameraSource.clip = CameraClip;
 						CameraSource.Play ();
 						StartCoroutine ("False");

@@ -32,13 +32,13 @@ public class LevelTests
     [InlineData("Kitchen click Pizza click Egg click Poison wait 1.1", 5)]
     [InlineData("Orest wait 0.1 click Girl wait 1.1", 6)]
     [InlineData("Fly move FlyGO 0 0 move Monitor 0 0 wait 0.1 move FlyGO 4 4 wait 0.1 click FlyGO wait 1", 7)]
-    [InlineData("SkatePark move SkateParkControll 0 0 move Man 0 0 anim Man Man click Nikon wait 2", 8)]
+    [InlineData("SkatePark move SkateParkControll 0 0 anim Man Lose click Nikon move Man 0 0 anim Man Man click Nikon wait 2", 8)]
     [InlineData("Pool click Drink click Fry click Burger click PoolInput anim FatHero Win wait 1.1", 9)]
-    [InlineData("Gym move GRight 0 -2 move RTrigger 0 2 move GLeft 3 -2 move LTrigger 3 2 wait 5 drag GRight 0 2 drag GLeft 3 2 wait 9", 10)]
-    [InlineData("Park click Spot2 wait 0.4 click Spot3 wait 0.4 click Spot4 wait 0.4 click Spot5 wait 0.4 click Spot6 wait 1.1", 12)]
+    [InlineData("Gym move GRight 0 -2 move RTrigger 0 2 move GLeft 3 -2 move LTrigger 3 2 wait 4.6 drag GRight 0 2 drag GLeft 3 2 wait 4.2", 10)]
+    [InlineData("Park click Spot2 click Spot2 wait 0.4 click Spot3 wait 0.4 click Spot4 wait 0.4 click Spot5 wait 0.4 click Spot6 wait 1.1", 12)]
     [InlineData("Programmers anim Prog2 Think click Input wait 1.1", 13)]
     [InlineData("Cosmos wait 5.1", 14)]
-    [InlineData("Office move Sheff 0 0 move Stand2 0 0 wait 0.1 click InputGO wait 1.1", 15)]
+    [InlineData("Office move Sheff 0 0 move Stand2 0 0 wait 0.1 click InputGO move Sheff 5 0 wait 0.1 click InputGO wait 4.1", 15)]
     public void WonLevelShowsWinPanelAndRaisesProgressButNeverLowersIt(string line, int level)
     {
         Run(line);

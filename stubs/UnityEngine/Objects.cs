@@ -172,6 +172,11 @@ namespace UnityEngine
             PlayerLoop.Schedule(this, methodName, null, time);
         }
 
+        public bool IsInvoking(string methodName)
+        {
+            return PlayerLoop.IsScheduled(this, methodName);
+        }
+
         // Messages are found by name, private methods too, as Unity does.
         internal object Call(string methodName, params object[] args)
         {

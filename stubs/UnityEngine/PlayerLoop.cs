@@ -99,6 +99,11 @@ namespace UnityEngine
             scheduled.Add((owner, method, routine, time + delay, frameCount + 1));
         }
 
+        internal static bool IsScheduled(MonoBehaviour owner, string method)
+        {
+            return scheduled.Any(item => item.owner == owner && item.method == method);
+        }
+
         internal static void Resume(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine.MoveNext())
