@@ -1,4 +1,4 @@
-// Each job played through the example as a user would, asserting on what the game records.
+// Each level and hint played through the example as a player would, asserting on what it records.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
